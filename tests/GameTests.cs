@@ -25,15 +25,6 @@ public class GameTests
 
     static GameObject[] All(string name) => Engine.objects.Where(g => g.name == name).ToArray();
 
-    static void Frames(int count, params string[] keys)
-    {
-        Input.held.UnionWith(keys);
-        for (int i = 0; i < count; i++){
-            Engine.Frame();
-        }
-        Input.held.Clear();
-    }
-
     // An enemy from the game's own prefab, standing still at (x, y).
     static GameObject PlaceEnemy(float x, float y)
     {
@@ -86,7 +77,7 @@ public class GameTests
         Assert.Equal(3 * Math.Cos(-1.7), first.transform.position.x, 3);
         Assert.Equal(4 * Math.Sin(-1.7), first.transform.position.y, 3);
         for (int i = 0; i < 120; i++){
-            Frames(1, "space");
+            Play("hold space 1");
             Assert.True(All("Boomerang").Length <= 1);
         }
         Assert.DoesNotContain(first, Engine.objects);
@@ -99,7 +90,7 @@ public class GameTests
         Play("click Play\nhold space 5");
         GameObject boomerang = Find("Boomerang");
         Assert.True(boomerang.transform.position.y < -3.5);
-        Frames(80);
+        Play("wait 80");
         Assert.Contains(boomerang, Engine.objects);
         Assert.False(Find("BoomerangManager").GetComponent<BoomerangManager>().throwable);
     }
@@ -109,8 +100,7 @@ public class GameTests
     {
         Play("click Play");
         GameObject enemy = PlaceEnemy(3, 0);
-        Frames(1, "space");
-        Frames(40);
+        Play("hold space 1\nwait 40");
         Assert.DoesNotContain(enemy, Engine.objects);
         Assert.Equal("Score: 150", Label("ScoreManager"));
     }
@@ -121,8 +111,7 @@ public class GameTests
         Play("click Play");
         PlaceEnemy(3, 0);
         PlaceEnemy(0, 4);
-        Frames(1, "space");
-        Frames(60);
+        Play("hold space 1\nwait 60");
         Assert.Equal("Score: 400", Label("ScoreManager"));
     }
 
@@ -132,12 +121,12 @@ public class GameTests
         Play("click Play\nhold 2 1");
         Rigidbody2D near = PlaceEnemy(-2, 1).GetComponent<Rigidbody2D>();
         Rigidbody2D far = PlaceEnemy(-6, 0).GetComponent<Rigidbody2D>();
-        Frames(2, "space");
+        Play("hold space 2");
         GameObject grenade = Find("Grenade");
-        Frames(56);
+        Play("wait 56");
         Assert.Equal(-4 + 57 * 0.07, grenade.transform.position.y, 3);
         Assert.Equal(0, near.velocity.x);
-        Frames(1);
+        Play("wait 1");
         // 100 x (grenade - enemy) on each axis, for one frame of 0.02 s.
         Assert.Equal(4, near.velocity.x, 3);
         Assert.Equal(2 * (-4 + 58 * 0.07 - 1), near.velocity.y, 3);
@@ -177,12 +166,12 @@ public class GameTests
         Play("click Play");
         GameObject first = PlaceEnemy(0, -5);
         PlaceEnemy(2, -5);
-        Frames(52);
+        Play("wait 52");
         Assert.Equal(97.96, HPManager.instance.hp, 3);
         Assert.Equal("HP: 97", Label("HPManager"));
         // It dies on the next frame, which still drains for both.
         first.GetComponent<Enemy>().TakeDamage(1);
-        Frames(51);
+        Play("wait 51");
         Assert.Equal(96.92, HPManager.instance.hp, 3);
     }
 
