@@ -45,9 +45,8 @@ public class GrenadeBehavior : MonoBehaviour
         foreach(Collider2D e in Enemies){
             Rigidbody2D erb = e.GetComponent<Rigidbody2D>();
             if (erb != null){
-                // Force points from the enemy toward the grenade and grows with distance, e.g. 2
-                // units left gives +200 on x.
-                erb.AddForce(new Vector2(push_force * (transform.position.x - e.transform.position.x), (push_force * (transform.position.y - e.transform.position.y))));
+                // Pushes the enemy straight away from the grenade with push_force, whatever the distance.
+                erb.AddForce((e.transform.position - transform.position).normalized * push_force);
             }
         }
         // Must run before Destroy while the manager reference is still used here.

@@ -127,9 +127,10 @@ public class GameTests
         Assert.Equal(-4 + 57 * 0.07, grenade.transform.position.y, 3);
         Assert.Equal(0, near.velocity.x);
         Play("wait 1");
-        // 100 x (grenade - enemy) on each axis, for one frame of 0.02 s.
-        Assert.Equal(4, near.velocity.x, 3);
-        Assert.Equal(2 * (-4 + 58 * 0.07 - 1), near.velocity.y, 3);
+        // 100 straight away from the grenade, for one frame of 0.02 s.
+        double dy = 1 - (-4 + 58 * 0.07), length = Math.Sqrt(4 + dy * dy);
+        Assert.Equal(2 * -2 / length, near.velocity.x, 3);
+        Assert.Equal(2 * dy / length, near.velocity.y, 3);
         Assert.Equal(0, far.velocity.x);
         Assert.DoesNotContain(grenade, Engine.objects);
         Assert.True(Find("GrenadeManager").GetComponent<GrenadeManager>().throwable);

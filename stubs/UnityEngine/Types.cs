@@ -23,6 +23,11 @@ namespace UnityEngine
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
+        public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
+        public static Vector3 operator *(Vector3 a, float k) => new Vector3(a.x * k, a.y * k, a.z * k);
+        public Vector3 normalized => Length() > 1e-5f ? this * (1 / Length()) : default;
+
+        float Length() => (float)System.Math.Sqrt(x * x + y * y + z * z);
     }
 
     public struct Quaternion
